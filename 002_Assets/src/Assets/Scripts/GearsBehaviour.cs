@@ -1,0 +1,106 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class GearsBehaviour : MonoBehaviour
+{
+    public LevelScript sceneManager;
+
+    public int gearStartRotation;
+
+    public GearsBehaviour[] otherGearsArray;
+
+    public int gearState;
+
+    public bool isValid;
+
+    private AudioSource a_Rotate;
+
+    private AudioSource a_RotateDone;
+
+    public bool freezGear;
+
+    internal bool isHint;
+
+    public virtual void Start()
+    {
+        transform.Rotate(0,gearStartRotation,0);
+        gearState = gearStartRotation / 90;
+        isValid = true;
+        Component[] audios = GetComponents(typeof(AudioSource));
+        a_Rotate = audios[0] as AudioSource;
+        a_RotateDone = audios[1] as AudioSource;
+    }
+
+    public virtual void Update()
+    {
+        if (Input.GetMouseButtonUp(0))
+        {
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit = default(RaycastHit);
+            if (((transform.collider  as Collider).Raycast(ray, out hit, 100f) && !(transform.animation as Animation).isPlaying) && !freezGear)
+            {
+                RotateGear();
+                int i = 0;
+                GearsBehaviour[] gearsBehaviourArray = otherGearsArray;
+                for (; i < gearsBehaviourArray.Length; i++)
+                {
+                    GearsBehaviour gear = gearsBehaviourArray[i];
+                    gear.RotateGear();
+                }
+
+                sceneManager.GearRotated();
+            }
+        }
+    }
+
+    public virtual void RotateGear()
+    {
+        isValid = false;
+        (transform.animation as Animation).Play(("c" + gearState));
+        a_Rotate.Play();
+    }
+
+    public virtual void ChangeState()
+    {
+        gearState++;
+        if (gearState == 2)
+        {
+            isValid = true;
+            sceneManager.CheckWinCondition();
+            a_RotateDone.Play();
+        }
+        else if (gearState == 4)
+        {
+            gearState = 0;
+        }
+    }
+
+    public virtual void OnMouseEnter()
+    {
+        if (isHint)
+        {
+            for (int i = 0; i < otherGearsArray.Length; i++)
+            {
+                (otherGearsArray[i].renderer.material as Material).color = new Color(0, 1f, 0.14f, 1f);
+            }
+
+            (renderer.material as Material).color = new Color(0, 1f, 0.14f, 1f);
+        }
+    }
+
+    public virtual void OnMouseExit()
+    {
+        for (int i = 0; i < otherGearsArray.Length; i++)
+        {
+            (otherGearsArray[i].renderer.material as Material).color = new Color(1, 1, 1, 1);
+        }
+
+        (renderer.material as Material).color = new Color(1, 1, 1, 1);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

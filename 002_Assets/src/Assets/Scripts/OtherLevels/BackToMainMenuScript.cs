@@ -1,0 +1,35 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class BackToMainMenuScript : MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        if (Input.GetMouseButtonUp(0))
+        {
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit = default(RaycastHit);
+            if ((
+                transform.collider  as Collider).Raycast(
+                    ray
+                    ,
+                    out hit
+                    ,
+                    100f
+                ))
+            {
+                AutoFade.LoadLevel("MainMenu", 0.4f, 0.4f, Color.black);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,48 @@
+using Boo.Lang;
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class LeftArrowScript : MonoBehaviour
+{
+    public LevelScroll LevelScroll;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        if (Input.GetMouseButtonUp(0))
+        {
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit = default(RaycastHit);
+            if ((
+                transform.collider  as Collider).Raycast(
+                    ray
+                    ,
+                    out hit
+                    ,
+                    100f
+                ))
+            {
+                LevelScroll.Scroll_Left();
+            }
+        }
+
+        if (LevelScroll.scrollState == 1)
+        {
+            (gameObject.renderer as Renderer).enabled = false;
+            (gameObject.collider as Collider).enabled = false;
+        }
+        else
+        {
+            (gameObject.renderer as Renderer).enabled = true;
+            (gameObject.collider as Collider).enabled = true;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Music : MonoBehaviour
+{
+    public new void Awake()
+    {
+        DontDestroyOnLoad(transform.gameObject);
+        if (PlayerPrefs.GetInt("isMusic") == 0)
+        {
+            transform.audio.Play();
+            PlayerPrefs.SetInt("isMusic", 2000);
+        }
+    }
+
+    // Use this for initialization
+    public new void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    public new void Update()
+    {
+
+    }
+
+    public void Main()
+    {
+
+    }
+}
