@@ -28,7 +28,7 @@ public class TimeTrialLevelScript : MonoBehaviour {
 			dumpArray.Add(i);
 		}
 
-		int rand = UnityEngine.Random.Range(0,dumpArray.Count);
+		int rand = dumpArray[UnityEngine.Random.Range(0,dumpArray.Count)];
 		for (int i = 0; i < gearsArray.Length; i++) {
 			gearsArray[i].formulaNumber =  rand;
 		}
@@ -60,6 +60,7 @@ public class TimeTrialLevelScript : MonoBehaviour {
 		nextLevelButton.renderer.enabled = false;
 		nextLevelButton.collider.enabled = false;
 
+		timeGo = true;
 		StopWatch(true);
 	}
 
@@ -90,7 +91,7 @@ public class TimeTrialLevelScript : MonoBehaviour {
 
 			}else if(nextLevelButton.transform.collider.Raycast(ray ,out hit,100f) && isWin){
 
-					int rand = UnityEngine.Random.Range(0,dumpArray.Count);
+					int rand = dumpArray[UnityEngine.Random.Range(0,dumpArray.Count)];
 					for (int i = 0; i < gearsArray.Length; i++) {
 						gearsArray[i].formulaNumber =  rand;
 						f_Number++;
