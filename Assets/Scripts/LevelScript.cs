@@ -52,7 +52,7 @@ public class LevelScript : MonoBehaviour
                 if (stateCounter == gearsArray.Length)
                 {
                     isWin = true;
-                    Gherjangolak();
+                    Win();
                 }
             }
         }
@@ -60,7 +60,7 @@ public class LevelScript : MonoBehaviour
         stateCounter = 0;
     }
 
-    public virtual void Gherjangolak()
+    public virtual void Win()
     {
         foreach (GearsBehaviour gear in gearsArray)
         {

@@ -20,23 +20,23 @@ public class TimeTrialLevelScript : MonoBehaviour {
 	int f_Number = 0,f_MaxNum = 0;
 	string timeString;
 
-	List<int> dumpArray;
+	List<int> unusedFormulas;
 
 	void Awake(){
-		dumpArray = new List<int>();
+		unusedFormulas = new List<int>();
 		for (int i = 0; i < gearsArray[0].formulaAray.Length; i++) {
-			dumpArray.Add(i);
+			unusedFormulas.Add(i);
 		}
 
-		int rand = dumpArray[UnityEngine.Random.Range(0,dumpArray.Count)];
+		int rand = unusedFormulas[UnityEngine.Random.Range(0,unusedFormulas.Count)];
 		for (int i = 0; i < gearsArray.Length; i++) {
 			gearsArray[i].formulaNumber =  rand;
 		}
 
-		dumpArray.Remove(rand);
-		if(dumpArray.Count < 1){
+		unusedFormulas.Remove(rand);
+		if(unusedFormulas.Count < 1){
 			for (int i = 0; i < gearsArray[0].formulaAray.Length; i++) {
-				dumpArray.Add(i);
+				unusedFormulas.Add(i);
 			}
 		}
 
@@ -91,17 +91,17 @@ public class TimeTrialLevelScript : MonoBehaviour {
 
 			}else if(nextLevelButton.transform.collider.Raycast(ray ,out hit,100f) && isWin){
 
-					int rand = dumpArray[UnityEngine.Random.Range(0,dumpArray.Count)];
+					int rand = unusedFormulas[UnityEngine.Random.Range(0,unusedFormulas.Count)];
 					for (int i = 0; i < gearsArray.Length; i++) {
 						gearsArray[i].formulaNumber =  rand;
 						f_Number++;
 						gearsArray[i].Prepare();
 					}
 
-					dumpArray.Remove(rand);
-					if(dumpArray.Count < 1){
+					unusedFormulas.Remove(rand);
+					if(unusedFormulas.Count < 1){
 						for (int i = 0; i < gearsArray[0].formulaAray.Length; i++) {
-							dumpArray.Add(i);
+							unusedFormulas.Add(i);
 						}
 					}
 				nextLevelButton.renderer.enabled = false;
@@ -128,14 +128,14 @@ public class TimeTrialLevelScript : MonoBehaviour {
 				if(stateCounter == gearsArray.Length){
 					isWin = true;
 					SolvedNum.text = "Solved : " + (int.Parse(SolvedNum.text.Substring(9,SolvedNum.text.Length - 9)) + 1).ToString () ;
-					Gherjangolak();
+					Win();
 				}
 			}
 		}
 		stateCounter = 0;
 	}
 
-	public void Gherjangolak(){
+	public void Win(){
 		for (int i = 0; i < gearsArray.Length; i++) {
 			gearsArray[i].freezGear = true;
 		}

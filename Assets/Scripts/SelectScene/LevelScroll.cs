@@ -12,20 +12,20 @@ public class LevelScroll : MonoBehaviour
     public virtual void Start()
     {
         scrollState = 1;
-        int lockLimite = 1;
+        int levelNumber = 1;
         LevelSelectionScript levelScript = null;
         for (int i = 1; i <= 5; i++)
         {
-            for (; lockLimite <= 9 * i; lockLimite++)
+            for (; levelNumber <= 9 * i; levelNumber++)
             {
-                if (lockLimite > PlayerPrefs.GetInt("Player Score") && lockLimite != 1)
+                if (levelNumber > PlayerPrefs.GetInt("Player Score") && levelNumber != 1)
                 {
-                    (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + lockLimite) as Transform).renderer.material as Material).SetTexture("_MainTex", lockObject.renderer.material.mainTexture);
-                    ((((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + lockLimite) as Transform).FindChild("LevelNameLabel") as Transform).renderer as Renderer).enabled = false;
+                    (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).renderer.material as Material).SetTexture("_MainTex", lockObject.renderer.material.mainTexture);
+                    ((((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).FindChild("LevelNameLabel") as Transform).renderer as Renderer).enabled = false;
                 }
                 else
                 {
-                    levelScript = ((((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + lockLimite) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript));
+                    levelScript = ((((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript));
                     levelScript.isUnlocked = true;
                 }
             }
@@ -38,13 +38,13 @@ public class LevelScroll : MonoBehaviour
 
     public virtual void FreezStart()
     {
-        int lockLimite = 1;
+        int levelNumber = 1;
         LevelSelectionScript levelScript = null;
         for (int i = 1; i <= 5; i++)
         {
-            for (; lockLimite <= 9 * i; lockLimite++)
+            for (; levelNumber <= 9 * i; levelNumber++)
             {
-                levelScript = (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + lockLimite) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript);
+                levelScript = (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript);
                 levelScript.isFreez = true;
             }
         }
@@ -52,13 +52,13 @@ public class LevelScroll : MonoBehaviour
 
     public virtual void FreezEnd()
     {
-        int lockLimite = 1;
+        int levelNumber = 1;
         LevelSelectionScript levelScript = null;
         for (int i = 1; i <= 5; i++)
         {
-            for (; lockLimite <= 9 * i; lockLimite++)
+            for (; levelNumber <= 9 * i; levelNumber++)
             {
-                levelScript = (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + lockLimite) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript);
+                levelScript = (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript);
                 levelScript.isFreez = false;
             }
         }
