@@ -1,4 +1,3 @@
-using Boo.Lang;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
@@ -38,15 +37,14 @@ public class LevelScript : MonoBehaviour
 
         (NextLevelButton.renderer as Renderer).enabled = false;
         (NextLevelButton.collider as Collider).enabled = false;
-        bestScoreLabel.text = ("Best:" + PlayerPrefs.GetInt((Application.loadedLevelName.ToString() + "BestScore")));
+        bestScoreLabel.text = ("Best:" + PlayerPrefs.GetInt(Application.loadedLevelName + "BestScore"));
     }
 
     public virtual void CheckWinCondition()
     {
-        bool isWinState = true;
         foreach (GearsBehaviour gear in gearsArray)
         {
-            if (gear.gearState == 2 && gear.isValid == isWinState)
+            if (gear.gearState == 2 && gear.isValid)
             {
                 stateCounter++;
                 if (stateCounter == gearsArray.Length)
@@ -71,22 +69,21 @@ public class LevelScript : MonoBehaviour
 
         (NextLevelButton.renderer as Renderer).enabled = true;
         (NextLevelButton.collider as Collider).enabled = true;
-        int len = Application.loadedLevelName.ToString().Length;
-        if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityBuiltins.parseInt(Application.loadedLevelName.ToString().Substring(5, len - 5))>=PlayerPrefs.GetInt("Player Score")))
+        int len = Application.loadedLevelName.Length;
+        if (UnityBuiltins.parseInt(Application.loadedLevelName.Substring(5, len - 5))>=PlayerPrefs.GetInt("Player Score"))
         {
-            PlayerPrefs.SetInt("Player Score", UnityBuiltins.parseInt(Application.loadedLevelName.ToString().Substring(5, len - 5))+1 );
+            PlayerPrefs.SetInt("Player Score", UnityBuiltins.parseInt(Application.loadedLevelName.Substring(5, len - 5))+1 );
         }
         
-        if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityBuiltins.parseInt(scoreLabel.text.Substring(5, scoreLabel.text.Length - 5))<PlayerPrefs.GetInt(Application.loadedLevelName.ToString() + "BestScore"))||
-            Boo.Lang.Runtime.RuntimeServices.ToBool(PlayerPrefs.GetInt(Application.loadedLevelName.ToString() + "BestScore") == 0 ))
+        if (UnityBuiltins.parseInt(scoreLabel.text.Substring(5, scoreLabel.text.Length - 5))<PlayerPrefs.GetInt(Application.loadedLevelName + "BestScore")||
+            PlayerPrefs.GetInt(Application.loadedLevelName + "BestScore") == 0 )
         {
-            PlayerPrefs.SetInt(Application.loadedLevelName.ToString() + "BestScore", UnityBuiltins.parseInt(scoreLabel.text.Substring(5, scoreLabel.text.Length - 5)) );
+            PlayerPrefs.SetInt(Application.loadedLevelName + "BestScore", UnityBuiltins.parseInt(scoreLabel.text.Substring(5, scoreLabel.text.Length - 5)) );
         }
     }
 
     public virtual void Update()
     {
-        bool isWinState = true;
         if (Input.GetMouseButtonUp(0))
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
@@ -122,7 +119,7 @@ public class LevelScript : MonoBehaviour
                     100f
                 ))
             {
-                isHintEnable= isHintEnable?false:true;
+                isHintEnable = !isHintEnable;
                 if (isHintEnable)
                 {
                     hintLabel.text = "Noob Mode : On";
@@ -144,17 +141,17 @@ public class LevelScript : MonoBehaviour
                     out hit
                     ,
                     100f
-                ) && isWin == isWinState)
+                ) && isWin)
             {
-                int len = Application.loadedLevelName.ToString().Length;
-                if (Boo.Lang.Runtime.RuntimeServices.ToBool(UnityBuiltins.parseInt(Application.loadedLevelName.ToString().Substring(5, len - 5))==45))
+                int len = Application.loadedLevelName.Length;
+                if (UnityBuiltins.parseInt(Application.loadedLevelName.Substring(5, len - 5))==45)
                 {
                     AutoFade.LoadLevel("CongratScene", 0.4f, 0.4f, Color.black);
                     PlayerPrefs.SetInt("isTrialUnlock",10);
                 }
                 else
                 {
-                    AutoFade.LoadLevel(Application.loadedLevelName.ToString().Substring(0, 5) + (UnityBuiltins.parseInt(Application.loadedLevelName.ToString().Substring(5, len - 5)) + 1), 0.4f, 0.4f, Color.black);
+                    AutoFade.LoadLevel(Application.loadedLevelName.Substring(0, 5) + (UnityBuiltins.parseInt(Application.loadedLevelName.Substring(5, len - 5)) + 1), 0.4f, 0.4f, Color.black);
                 }
             }
         }

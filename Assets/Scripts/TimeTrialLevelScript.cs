@@ -154,10 +154,10 @@ public class TimeTrialLevelScript : MonoBehaviour {
 		int solvedNum =  int.Parse(SolvedNum.text.Substring(9,SolvedNum.text.Length - 9));
 
 		PlayerPrefs.SetInt("tempKey",solvedNum);
-		PlayerPrefs.SetString("LevelType",Application.loadedLevelName.ToString());
+		PlayerPrefs.SetString("LevelType",Application.loadedLevelName);
 
-		if(solvedNum > PlayerPrefs.GetInt(Application.loadedLevelName.ToString() + "_BestScore")){
-			PlayerPrefs.SetInt(Application.loadedLevelName.ToString() + "_BestScore", solvedNum);
+		if(solvedNum > PlayerPrefs.GetInt(Application.loadedLevelName + "_BestScore")){
+			PlayerPrefs.SetInt(Application.loadedLevelName + "_BestScore", solvedNum);
 		}
 		AutoFade.LoadLevel("Result",0.4f,0.4f,Color.black);
 
