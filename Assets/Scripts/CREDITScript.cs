@@ -14,7 +14,7 @@ public class CREDITScript : MonoBehaviour
     {
         timer = 0;
         counter = 0;
-        (renderer.material as Material).SetTexture("_MainTex", creditTex[0]);
+        renderer.material.SetTexture("_MainTex", creditTex[0]);
     }
 
     public virtual void Update()
@@ -28,7 +28,7 @@ public class CREDITScript : MonoBehaviour
                 counter = 0;
             }
 
-            (renderer.material as Material).SetTexture("_MainTex", creditTex[counter]);
+            renderer.material.SetTexture("_MainTex", creditTex[counter]);
             timer = 0;
         }
     }

@@ -32,7 +32,7 @@ public class ExtraGearScript : MonoBehaviour
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit = default(RaycastHit);
-            if (((transform.collider  as Collider).Raycast(ray, out hit, 100f) && !(transform.animation as Animation).isPlaying) && !freezGear)
+            if ((transform.collider.Raycast(ray, out hit, 100f) && !transform.animation.isPlaying) && !freezGear)
             {
                 RotateGear();
             }
@@ -42,7 +42,7 @@ public class ExtraGearScript : MonoBehaviour
     public virtual void RotateGear()
     {
         isValid = false;
-        (transform.animation as Animation).Play(("c" + gearState));
+        transform.animation.Play("c" + gearState);
         a_Rotate.Play();
     }
 

@@ -38,7 +38,7 @@ public class GearsBehaviour : MonoBehaviour
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit = default(RaycastHit);
-            if (((transform.collider  as Collider).Raycast(ray, out hit, 100f) && !(transform.animation as Animation).isPlaying) && !freezGear)
+            if ((transform.collider.Raycast(ray, out hit, 100f) && !transform.animation.isPlaying) && !freezGear)
             {
                 RotateGear();
                 int i = 0;
@@ -57,7 +57,7 @@ public class GearsBehaviour : MonoBehaviour
     public virtual void RotateGear()
     {
         isValid = false;
-        (transform.animation as Animation).Play(("c" + gearState));
+        transform.animation.Play("c" + gearState);
         a_Rotate.Play();
     }
 
@@ -82,10 +82,10 @@ public class GearsBehaviour : MonoBehaviour
         {
             for (int i = 0; i < otherGearsArray.Length; i++)
             {
-                (otherGearsArray[i].renderer.material as Material).color = new Color(0, 1f, 0.14f, 1f);
+                otherGearsArray[i].renderer.material.color = new Color(0, 1f, 0.14f, 1f);
             }
 
-            (renderer.material as Material).color = new Color(0, 1f, 0.14f, 1f);
+            renderer.material.color = new Color(0, 1f, 0.14f, 1f);
         }
     }
 
@@ -93,10 +93,10 @@ public class GearsBehaviour : MonoBehaviour
     {
         for (int i = 0; i < otherGearsArray.Length; i++)
         {
-            (otherGearsArray[i].renderer.material as Material).color = new Color(1, 1, 1, 1);
+            otherGearsArray[i].renderer.material.color = new Color(1, 1, 1, 1);
         }
 
-        (renderer.material as Material).color = new Color(1, 1, 1, 1);
+        renderer.material.color = new Color(1, 1, 1, 1);
     }
 
     public virtual void Main()

@@ -31,12 +31,12 @@ public class LevelScript : MonoBehaviour
         int i = 1;
         foreach (GearsBehaviour gear in gearsArray)
         {
-            (gear.transform as Transform).position = (new Vector3((gridSize / (gearsArray.Length + 1)) *i+10-gridSize/2, 3, 0));
+            gear.transform.position = new Vector3((gridSize / (gearsArray.Length + 1)) *i+10-gridSize/2, 3, 0);
             i++;
         }
 
-        (NextLevelButton.renderer as Renderer).enabled = false;
-        (NextLevelButton.collider as Collider).enabled = false;
+        NextLevelButton.renderer.enabled = false;
+        NextLevelButton.collider.enabled = false;
         bestScoreLabel.text = ("Best:" + PlayerPrefs.GetInt(Application.loadedLevelName + "BestScore"));
     }
 
@@ -63,12 +63,12 @@ public class LevelScript : MonoBehaviour
         foreach (GearsBehaviour gear in gearsArray)
         {
             gear.freezGear = true;
-            (gear.transform.animation as Animation).Play("FullRotate");
-            (transform.audio as AudioSource).Play();
+            gear.transform.animation.Play("FullRotate");
+            transform.audio.Play();
         }
 
-        (NextLevelButton.renderer as Renderer).enabled = true;
-        (NextLevelButton.collider as Collider).enabled = true;
+        NextLevelButton.renderer.enabled = true;
+        NextLevelButton.collider.enabled = true;
         int len = Application.loadedLevelName.Length;
         if (UnityBuiltins.parseInt(Application.loadedLevelName.Substring(5, len - 5))>=PlayerPrefs.GetInt("Player Score"))
         {

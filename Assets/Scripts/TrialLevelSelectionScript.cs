@@ -21,18 +21,18 @@ public class TrialLevelSelectionScript : MonoBehaviour
         if (PlayerPrefs.GetInt("isTrialUnlock") == 10)
         {
             easyTrial.renderer.enabled = true;
-            (easyTrial.FindChild("TrialEasy_Unlock") as Transform).renderer.enabled = false;
-            (easyTrial.FindChild("E_ScoreLabel") as Transform).renderer.enabled = true;
+            easyTrial.FindChild("TrialEasy_Unlock").renderer.enabled = false;
+            easyTrial.FindChild("E_ScoreLabel").renderer.enabled = true;
             int score = PlayerPrefs.GetInt("TimeTrial_Easy_BestScore");
             easyScore.text = ("" + score);
             normalTrial.renderer.enabled = true;
-            (normalTrial.FindChild("TrialNormal_Unlock") as Transform).renderer.enabled = false;
-            (normalTrial.FindChild("N_ScoreLabel") as Transform).renderer.enabled = true;
+            normalTrial.FindChild("TrialNormal_Unlock").renderer.enabled = false;
+            normalTrial.FindChild("N_ScoreLabel").renderer.enabled = true;
             score = PlayerPrefs.GetInt("TimeTrial_Normal_BestScore");
             normalScore.text = ("" + score);
             hardTrial.renderer.enabled = true;
-            (hardTrial.FindChild("TrialHard_Unlock") as Transform).renderer.enabled = false;
-            (hardTrial.FindChild("H_ScoreLabel") as Transform).renderer.enabled = true;
+            hardTrial.FindChild("TrialHard_Unlock").renderer.enabled = false;
+            hardTrial.FindChild("H_ScoreLabel").renderer.enabled = true;
             score = PlayerPrefs.GetInt("TimeTrial_Hard_BestScore");
             hardScore.text = ("" + score);
         }
@@ -44,15 +44,15 @@ public class TrialLevelSelectionScript : MonoBehaviour
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit trialHit = default(RaycastHit);
-            if ((easyTrial.collider  as Collider).Raycast(ray, out trialHit, 100f))
+            if (easyTrial.collider.Raycast(ray, out trialHit, 100f))
             {
                 AutoFade.LoadLevel("TimeTrial_Easy", 0.4f, 0.4f, Color.black);
             }
-            else if ((normalTrial.collider  as Collider).Raycast(ray, out trialHit, 100f))
+            else if (normalTrial.collider.Raycast(ray, out trialHit, 100f))
             {
                 AutoFade.LoadLevel("TimeTrial_Normal", 0.4f, 0.4f, Color.black);
             }
-            else if ((hardTrial.collider  as Collider).Raycast(ray, out trialHit, 100f))
+            else if (hardTrial.collider.Raycast(ray, out trialHit, 100f))
             {
                 AutoFade.LoadLevel("TimeTrial_Hard", 0.4f, 0.4f, Color.black);
             }

@@ -40,7 +40,7 @@ public class MainMenuScript : MonoBehaviour
                     100f
                 ) && !playedOnce)
             {
-                (transform.animation as Animation).Play();
+                transform.animation.Play();
                 a_Rotate.Play();
                 playedOnce = true;
                 pressAnyKeyLabel.SetActive(false);

@@ -31,13 +31,13 @@ public class LeftArrowScript : MonoBehaviour
 
         if (LevelScroll.scrollState == 1)
         {
-            (gameObject.renderer as Renderer).enabled = false;
-            (gameObject.collider as Collider).enabled = false;
+            gameObject.renderer.enabled = false;
+            gameObject.collider.enabled = false;
         }
         else
         {
-            (gameObject.renderer as Renderer).enabled = true;
-            (gameObject.collider as Collider).enabled = true;
+            gameObject.renderer.enabled = true;
+            gameObject.collider.enabled = true;
         }
     }
 

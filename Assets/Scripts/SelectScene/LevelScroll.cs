@@ -19,12 +19,12 @@ public class LevelScroll : MonoBehaviour
             {
                 if (levelNumber > PlayerPrefs.GetInt("Player Score") && levelNumber != 1)
                 {
-                    (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).renderer.material as Material).SetTexture("_MainTex", lockObject.renderer.material.mainTexture);
-                    ((((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).FindChild("LevelNameLabel") as Transform).renderer as Renderer).enabled = false;
+                    transform.FindChild("LevelPack_" + i).FindChild("Level" + levelNumber).renderer.material.SetTexture("_MainTex", lockObject.renderer.material.mainTexture);
+                    transform.FindChild("LevelPack_" + i).FindChild("Level" + levelNumber).FindChild("LevelNameLabel").renderer.enabled = false;
                 }
                 else
                 {
-                    levelScript = ((((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript));
+                    levelScript = transform.FindChild("LevelPack_" + i).FindChild("Level" + levelNumber).GetComponent<LevelSelectionScript>();
                     levelScript.isUnlocked = true;
                 }
             }
@@ -43,7 +43,7 @@ public class LevelScroll : MonoBehaviour
         {
             for (; levelNumber <= 9 * i; levelNumber++)
             {
-                levelScript = (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript);
+                levelScript = transform.FindChild("LevelPack_" + i).FindChild("Level" + levelNumber).GetComponent<LevelSelectionScript>();
                 levelScript.isFreez = true;
             }
         }
@@ -57,7 +57,7 @@ public class LevelScroll : MonoBehaviour
         {
             for (; levelNumber <= 9 * i; levelNumber++)
             {
-                levelScript = (((transform.FindChild("LevelPack_" + i) as Transform).FindChild("Level" + levelNumber) as Transform).GetComponent<LevelSelectionScript>() as LevelSelectionScript);
+                levelScript = transform.FindChild("LevelPack_" + i).FindChild("Level" + levelNumber).GetComponent<LevelSelectionScript>();
                 levelScript.isFreez = false;
             }
         }
@@ -65,13 +65,13 @@ public class LevelScroll : MonoBehaviour
 
     public virtual void Scroll_Left()
     {
-        (gameObject.animation as Animation).Play("LevelScroll(" + scrollState + "-" + (scrollState - 1) + ")");
+        gameObject.animation.Play("LevelScroll(" + scrollState + "-" + (scrollState - 1) + ")");
         scrollState--;
     }
 
     public virtual void Scroll_Right()
     {
-        (gameObject.animation as Animation).Play("LevelScroll(" + scrollState + "-" + (scrollState + 1) + ")");
+        gameObject.animation.Play("LevelScroll(" + scrollState + "-" + (scrollState + 1) + ")");
         scrollState++;
     }
 

@@ -27,7 +27,7 @@ public class LevelSelectionScript : MonoBehaviour
                     100f
                 ) && !isFreez) && isUnlocked)
             {
-                AutoFade.LoadLevel((gameObject as GameObject).name, 0.4f, 0.4f, Color.black);
+                AutoFade.LoadLevel(gameObject.name, 0.4f, 0.4f, Color.black);
             }
         }
     }
