@@ -41,11 +41,8 @@ public class GearsBehaviour : MonoBehaviour
             if ((transform.collider.Raycast(ray, out hit, 100f) && !transform.animation.isPlaying) && !freezGear)
             {
                 RotateGear();
-                int i = 0;
-                GearsBehaviour[] gearsBehaviourArray = otherGearsArray;
-                for (; i < gearsBehaviourArray.Length; i++)
+                foreach (GearsBehaviour gear in otherGearsArray)
                 {
-                    GearsBehaviour gear = gearsBehaviourArray[i];
                     gear.RotateGear();
                 }
 
