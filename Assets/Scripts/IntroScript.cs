@@ -3,19 +3,19 @@ using UnityEngine;
 [System.Serializable]
 public class IntroScript : MonoBehaviour
 {
-    public new void Awake()
+    public void Awake()
     {
         PlayerPrefs.SetInt("isMusic", 0);
     }
 
     // Use this for initialization
-    public new void Start()
+    public void Start()
     {
         AutoFade.LoadLevel("MainMenu", 0.4f, 0.4f, Color.black);
     }
 
     // Update is called once per frame
-    public new void Update()
+    public void Update()
     {
 
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class Music : MonoBehaviour
 {
-    public new void Awake()
+    public void Awake()
     {
         DontDestroyOnLoad(transform.gameObject);
         if (PlayerPrefs.GetInt("isMusic") == 0)
@@ -14,13 +14,13 @@ public class Music : MonoBehaviour
     }
 
     // Use this for initialization
-    public new void Start()
+    public void Start()
     {
 
     }
 
     // Update is called once per frame
-    public new void Update()
+    public void Update()
     {
 
     }

@@ -4,12 +4,12 @@ using UnityEngine;
 public class TimeTrialScript : MonoBehaviour {
 	
 	// Use this for initialization
-	public new void Start () {
+	public void Start () {
 	
 	}
 	
 	// Update is called once per frame
-	public new void Update () {
+	public void Update () {
 	
 		if(Input.GetMouseButtonUp(0)){
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
