@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// One test for each job a player has (../shared/jobs.md).
-public class JobTests : Play
+// One test for each thing a player does.
+public class PlayerTests : Play
 {
     [Fact]
     public void IntroFadesToMainMenuAndMusicStartsOnce()
